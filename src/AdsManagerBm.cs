@@ -81,6 +81,13 @@ public class AdsManagerBm : MonoBehaviour {
 		IronSourceEvents.onRewardedVideoAdEndedEvent += RewardedVideoAdEndedEvent;
 		IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
 		IronSourceEvents.onRewardedVideoAdShowFailedEvent += RewardedVideoAdShowFailedEvent;
+
+		IronSourceEvents.onOfferwallAvailableEvent += OfferwallAvailableEvent;
+		IronSourceEvents.onOfferwallOpenedEvent += OfferwallOpenedEvent;
+		IronSourceEvents.onOfferwallShowFailedEvent += OfferwallShowFailedEvent;
+		IronSourceEvents.onOfferwallAdCreditedEvent += OfferwallAdCreditedEvent;
+		IronSourceEvents.onGetOfferwallCreditsFailedEvent += GetOfferwallCreditsFailedEvent;
+		IronSourceEvents.onOfferwallClosedEvent += OfferwallClosedEvent;
 		// Each init call registers one ironSource ad unit under the same app id.
 		IronSource.Agent.init (BmData.mee.IronSourceID, new string[]{IronSourceAdUnits.REWARDED_VIDEO});
 		IronSource.Agent.init (BmData.mee.IronSourceID, new string[]{IronSourceAdUnits.INTERSTITIAL});

@@ -9,11 +9,14 @@ public class BoundaryForDestroy : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every collider that enters is destroyed and counted as a miss.
+	/// Every collider that enters is destroyed and counted as a miss, and the next coin comes while the round goes on.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D coll){
 		Destroy (coll.gameObject);
 		SoundManager.instance.PlaySingle (wrongSound);
 		GameController.instance.MakeMissed ();
+		if (!Player.isDead) {
+			CoinSpawner.instance.SpawnCoin ();
+		}
 	}
 }

@@ -102,6 +102,7 @@ public class GameController : MonoBehaviour {
 	public void SpecialOffer()
 	{
 			if (PlayerPrefs.GetString ("unlockallpurchased") == "false") {
+				Discountpop.SetActive (true);
 			}
 
 	}
@@ -164,6 +165,11 @@ public class GameController : MonoBehaviour {
 	}
 
 
+
+	public void PlayAgain()
+	{
+		Application.LoadLevel (1);
+	}
 
 	public void ClosDcnt()
 	{

@@ -102,10 +102,10 @@ public class PlayFabManager : MonoBehaviour
                      BmData.mg1url = resultaMydata[0];
                      BmData.mg2url = resultaMydata[1];
                  }
-                 // float.Parse uses the current culture and throws on bad text, so a value like
-                 // "1.5" can fail on devices whose locale writes decimals with a comma.
-                 if (result.Data.ContainsKey("adddelay")) { BmData.AddDelay = float.Parse(result.Data["adddelay"]); }
-                 if (result.Data.ContainsKey("adddbelay")) { BmData.AddBDelay = float.Parse(result.Data["adddbelay"]); }
+                 // float.Parse uses the invariant culture, so "1.5" reads the same on every device;
+                 // it still throws on bad text.
+                 if (result.Data.ContainsKey("adddelay")) { BmData.AddDelay = float.Parse(result.Data["adddelay"], System.Globalization.CultureInfo.InvariantCulture); }
+                 if (result.Data.ContainsKey("adddbelay")) { BmData.AddBDelay = float.Parse(result.Data["adddbelay"], System.Globalization.CultureInfo.InvariantCulture); }
                  if (result.Data.ContainsKey("NeedWelcomeOffer")) { BmData.NeedWelcomeOffer = result.Data["NeedWelcomeOffer"]; }
                  if (result.Data.ContainsKey("needrate")) { BmData.needrate = result.Data["needrate"]; }
                  if (result.Data.ContainsKey("infomsg")) { BmData.infomsg = result.Data["infomsg"]; }
