@@ -22,6 +22,9 @@ namespace PlayFab {
 		static Dictionary<string, Dictionary<string, UserDataRecord>> userData = new Dictionary<string, Dictionary<string, UserDataRecord>> ();
 		static string player;
 
+		static string NotLoggedIn => player == null ? "Must be logged in" : null;
+
+		/// <summary>Answers the error callback when the device has no network, or with why when there is one.</summary>
 		static bool Fails (string why, Action<PlayFabError> errorCallback) {
 			if (Application.internetReachability == NetworkReachability.NotReachable)
 				why = "Cannot reach the server: the device has no network";
@@ -44,17 +47,17 @@ namespace PlayFab {
 		}
 
 		public static void GetTitleData (GetTitleDataRequest request, Action<GetTitleDataResult> resultCallback, Action<PlayFabError> errorCallback) {
-			if (!Fails (player == null ? "Must be logged in" : null, errorCallback))
+			if (!Fails (NotLoggedIn, errorCallback))
 				resultCallback (new GetTitleDataResult { Data = new Dictionary<string, string> (Titles [PlayFabSettings.TitleId]) });
 		}
 
 		public static void GetAccountInfo (GetAccountInfoRequest request, Action<GetAccountInfoResult> resultCallback, Action<PlayFabError> errorCallback) {
-			if (!Fails (player == null ? "Must be logged in" : null, errorCallback))
+			if (!Fails (NotLoggedIn, errorCallback))
 				resultCallback (new GetAccountInfoResult { AccountInfo = new UserAccountInfo { PlayFabId = player } });
 		}
 
 		public static void UpdateUserData (UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback) {
-			if (Fails (player == null ? "Must be logged in" : null, errorCallback))
+			if (Fails (NotLoggedIn, errorCallback))
 				return;
 			foreach (var pair in request.Data)
 				userData [player] [pair.Key] = new UserDataRecord { Value = pair.Value };
@@ -63,7 +66,7 @@ namespace PlayFab {
 
 		public static void GetUserData (GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback) {
 			string id = request.PlayFabId ?? player;
-			if (!Fails (player == null ? "Must be logged in" : !userData.ContainsKey (id) ? "Account not found: " + id : null, errorCallback))
+			if (!Fails (NotLoggedIn ?? (!userData.ContainsKey (id) ? "Account not found: " + id : null), errorCallback))
 				resultCallback (new GetUserDataResult { Data = new Dictionary<string, UserDataRecord> (userData [id]) });
 		}
 	}
