@@ -56,9 +56,12 @@ public static class Program {
 		}
 	}
 
+	/// <summary>The coin in play: the newest copy of the coin prefab.</summary>
+	public static Collider2D Coin () => Object.FindObjectsOfType<Collider2D> ().LastOrDefault (c => c.gameObject.name == "coin(Clone)");
+
 	/// <summary>The current coin reaches the object with T, as the physics would report it.</summary>
 	static void CoinReaches<T> () where T : Component {
-		var coin = Object.FindObjectsOfType<Collider2D> ().LastOrDefault (c => c.gameObject.name == "coin(Clone)");
+		var coin = Coin ();
 		var target = Object.FindObjectsOfType<T> ().FirstOrDefault ();
 		if (coin != null && target != null)
 			target.gameObject.SendMessage ("OnTriggerEnter2D", coin);

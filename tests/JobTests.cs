@@ -234,5 +234,5 @@ public class JobTests {
 		Assert.Equal ("", MyToast.mee.toastText.text);
 	}
 
-	public static Transform Coin () => Object.FindObjectsOfType<Collider2D> ().LastOrDefault (c => c.gameObject.name == "coin(Clone)")?.transform;
+	static Transform Coin () => Program.Coin ()?.transform;
 }
