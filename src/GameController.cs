@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour {
 		gameoverScoreText.text = score.ToString();
 		gameoverHighscoreText.text = PlayerPrefs.GetInt ("highscore", 0).ToString ();
 		gameoverGUI.gameObject.SetActive (true);
-		ingameGUI.gameObject.SetActive (true);
+		ingameGUI.gameObject.SetActive (false);
 		AdsCount++;
 		ComingTimesCount++;
 

@@ -173,6 +173,7 @@ public class JobTests {
 		PlayerPrefs.SetInt (MouseFun.Tcoins, 40);
 		Play.GameOver (Enumerable.Repeat ("catch", 12).ToArray ());
 		Assert.True (Play.Shown (game.gameoverGUI) && Play.Shown (game.newHighScoreText) && game.Ratebtn.activeSelf);
+		Assert.False (Play.Shown (game.ingameGUI));
 		Assert.Equal ("12 12 12", string.Join (" ", game.gameoverScoreText.text, game.gameoverHighscoreText.text, PlayerPrefs.GetInt ("highscore")));
 		Assert.Equal (52, Play.Coins);
 		Assert.Equal (1, Play.Count ("Social: score 12 on leaderboard_high_score"));
