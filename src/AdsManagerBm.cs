@@ -7,7 +7,7 @@ using GoogleMobileAds.Api;
 
 /// <summary>
 /// Base class of BmData that holds the AdMob, Unity Ads and ironSource calls. Every reward path
-/// pays coinsttoAdd through Resultmanager.mee.VideoSucess, so each show method stores the amount
+/// pays coinsToAdd through Resultmanager.mee.VideoSucess, so each show method stores the amount
 /// before showing.
 /// </summary>
 public class AdsManagerBm : MonoBehaviour {
@@ -24,7 +24,7 @@ public class AdsManagerBm : MonoBehaviour {
 	/// Coin amount for the pending rewarded video. Each show call overwrites it, and reward
 	/// callbacks read it when they fire, so a second show call changes what an unfinished one pays.
 	/// </summary>
-	private int coinsttoAdd;
+	private int coinsToAdd;
 
 
 
@@ -129,7 +129,7 @@ public class AdsManagerBm : MonoBehaviour {
 	/// initializes. Coins are paid in HandleShowResult, and only when the result is Finished.
 	/// </summary>
 	public void showadreward(int Mcoins=25){
-		coinsttoAdd = Mcoins;
+		coinsToAdd = Mcoins;
 
 		if (!Advertisement.isInitialized) {
 
@@ -159,7 +159,7 @@ public class AdsManagerBm : MonoBehaviour {
 		case ShowResult.Finished:
 			Debug.Log("The ad was successfully shown.");
 			MyToast.mee.MyShowToastMethod("add rewards");
-			Resultmanager.mee.VideoSucess(coinsttoAdd);
+			Resultmanager.mee.VideoSucess(coinsToAdd);
 			break;
 		case ShowResult.Skipped:
 			MyToast.mee.MyShowToastMethod("skiped");
@@ -254,13 +254,13 @@ public class AdsManagerBm : MonoBehaviour {
 	public void ShowRewardBasedVideo(int Mcoins=25)
 	{
 
-		coinsttoAdd = Mcoins;
+		coinsToAdd = Mcoins;
 		if (rewardBasedVideo.IsLoaded())
 		{
 			rewardBasedVideo.Show();
 		}
 		else {
-			showadreward (coinsttoAdd);
+			showadreward (coinsToAdd);
 			print("Reward based video ad is not ready yet");
 		}
 
@@ -330,7 +330,7 @@ public class AdsManagerBm : MonoBehaviour {
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
 		// Pays the amount stored by the most recent show call, not a value taken from args.
-		Resultmanager.mee.VideoSucess (coinsttoAdd);
+		Resultmanager.mee.VideoSucess (coinsToAdd);
 
 
 	}
@@ -389,7 +389,7 @@ public class AdsManagerBm : MonoBehaviour {
 	/// </summary>
 	public void ShowIronSourceRewardVideo(int Mcoins=75){
 
-		coinsttoAdd = Mcoins;
+		coinsToAdd = Mcoins;
 
 		Debug.Log ("---- ShowRewardVideo available=");
 
@@ -398,7 +398,7 @@ public class AdsManagerBm : MonoBehaviour {
 		} else {
 
 			IronSource.Agent.init (BmData.mee.IronSourceID, new string[]{ IronSourceAdUnits.REWARDED_VIDEO });
-			ShowRewardBasedVideo (coinsttoAdd);
+			ShowRewardBasedVideo (coinsToAdd);
 		}
 	}
 
@@ -480,8 +480,8 @@ public class AdsManagerBm : MonoBehaviour {
 	void RewardedVideoAdRewardedEvent(IronSourcePlacement placement){
 
 		Debug.Log ("----- Reward video rewarded event");
-		// The amount comes from coinsttoAdd, not from placement.
-		Resultmanager.mee.VideoSucess (coinsttoAdd);
+		// The amount comes from coinsToAdd, not from placement.
+		Resultmanager.mee.VideoSucess (coinsToAdd);
 
 }
 
@@ -510,7 +510,7 @@ public class AdsManagerBm : MonoBehaviour {
 	void OfferwallAdCreditedEvent (Dictionary<string,object> dict)
 	{
 		MyToast.mee.MyShowToastMethod("credited ");
-		// Pays the event's "credits" value instead of coinsttoAdd. If that key is missing,
+		// Pays the event's "credits" value instead of coinsToAdd. If that key is missing,
 		// KeyNotFoundException is thrown before any coins are added.
 		Resultmanager.mee.VideoSucess (System.Convert.ToInt32(dict["credits"]));
 		Debug.Log ("I got OfferwallAdCreditedEvent, current credits = " + dict ["credits"] + "totalCredits = " + dict ["totalCredits"]);
