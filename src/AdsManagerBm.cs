@@ -40,8 +40,7 @@ public class AdsManagerBm : MonoBehaviour {
 
 
 		//start admob
-		string admobappId =BmData.mee.AppId;
-		MobileAds.Initialize (admobappId);
+		MobileAds.Initialize (BmData.mee.AppId);
 
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
 
@@ -181,13 +180,12 @@ public class AdsManagerBm : MonoBehaviour {
 		// Called by name from BmData.CallMyAds through Invoke, so renaming it breaks that call.
 		// The previous interstitial is destroyed before the field is replaced, and the handlers
 		// are attached again to the new instance.
-		string admobAdsId = BmData.mee.AdmobId;
 		if (interstitial != null) {
 			interstitial.Destroy ();
 		}
 
 		// Initialize an InterstitialAd.
-		interstitial = new InterstitialAd (admobAdsId);
+		interstitial = new InterstitialAd (BmData.mee.AdmobId);
 		// Called when an ad request has successfully loaded.
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		// Called when an ad request failed to load.
@@ -200,16 +198,14 @@ public class AdsManagerBm : MonoBehaviour {
 		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 
 		// load the interstitial with our request
-		AdRequest requestl = CreateAdRequest();
-		interstitial.LoadAd(requestl);
+		interstitial.LoadAd(CreateAdRequest());
 		
 	}
 
 	//reeward video for admob
 	protected void RequestRewardBasedVideo()
 	{
-		string adMobRewardAds = BmData.mee.RewardBasedVideo_Id;
-		rewardBasedVideo.LoadAd(CreateAdRequest(), adMobRewardAds);
+		rewardBasedVideo.LoadAd(CreateAdRequest(), BmData.mee.RewardBasedVideo_Id);
 	}
 
 
@@ -404,15 +400,12 @@ public class AdsManagerBm : MonoBehaviour {
 
 	public bool IsIronSourceRewardVideoAvailable()
 	{
-		
-		bool available =  IronSource.Agent.isRewardedVideoAvailable ();
-		return available;
+		return IronSource.Agent.isRewardedVideoAvailable ();
 	}
 
 	public bool IsIronSourceInterstitialAvailable()
 	{
-		bool available =IronSource.Agent.isInterstitialReady ();
-		return available;
+		return IronSource.Agent.isInterstitialReady ();
 	}
 
 
