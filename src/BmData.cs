@@ -38,7 +38,7 @@ public class BmData : AdsManagerBm {
 	public string RewardBasedVideo_Id =string.Empty;
 	public static bool RequestRaised =false;
 
-	private int CCount;
+	private int callCount;
 
 	public static BmData mee;
 	void Start () {
@@ -90,8 +90,8 @@ public class BmData : AdsManagerBm {
 	public void CallMyAds()
 	{
 		if (insale == "yes" && showads == "yes") {
-			CCount++;
-			if (CCount % 3 == 0) {
+			callCount++;
+			if (callCount % 3 == 0) {
 				ShowIronSourceInterstitial ();
 			}
 			else if (AdmobAdReady) {
