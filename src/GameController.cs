@@ -19,7 +19,7 @@ public class GameController : MonoBehaviour {
 	public Sprite [] chars_visb;
 	public SpriteRenderer mainchar;
 	public static bool OnContinue;
-	private int tcoinss;
+	private int totalCoins;
 
 	//for game over
 
@@ -138,8 +138,8 @@ public class GameController : MonoBehaviour {
 
 		// Adds this round's score to the saved coin total. For example, a score of 12 with 40
 		// saved gives 52.
-		tcoinss = score + PlayerPrefs.GetInt (MouseFun.Tcoins);
-		PlayerPrefs.SetInt (MouseFun.Tcoins,tcoinss);
+		totalCoins = score + PlayerPrefs.GetInt (MouseFun.Tcoins);
+		PlayerPrefs.SetInt (MouseFun.Tcoins,totalCoins);
 
 
 		if (BmData.mg1url != "no") {
