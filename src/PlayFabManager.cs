@@ -6,7 +6,7 @@ public class PlayFabManager : MonoBehaviour
 {
     public string mPlayFabId = "YOUR_TITLE_ID";
     public static bool IsNet = true;
-    string[] resultaMydata;
+    string[] valueParts;
     //UNITY FUNCTION:
     public void Start()
     {
@@ -22,14 +22,14 @@ public class PlayFabManager : MonoBehaviour
         PlayFabSettings.TitleId = mPlayFabId;
         // CreateAccount makes the first login on a device register a new account, so the same
         // device id keeps mapping to the same player.
-        var request1 = new LoginWithCustomIDRequest { CustomId = "a" + SystemInfo.deviceUniqueIdentifier, CreateAccount = true };
-        PlayFabClientAPI.LoginWithCustomID(request1, OnLoginSuccess, OnLoginFailure);
+        var request = new LoginWithCustomIDRequest { CustomId = "a" + SystemInfo.deviceUniqueIdentifier, CreateAccount = true };
+        PlayFabClientAPI.LoginWithCustomID(request, OnLoginSuccess, OnLoginFailure);
     }
     void GetingPlayFabIdForUser()
     {
-        var request2 = new GetAccountInfoRequest();
-        request2.Username = "sampleuser";
-        PlayFabClientAPI.GetAccountInfo(request2, result =>
+        var request = new GetAccountInfoRequest();
+        request.Username = "sampleuser";
+        PlayFabClientAPI.GetAccountInfo(request, result =>
         {
             Debug.Log("id " + result.AccountInfo.PlayFabId); 
         },
@@ -75,9 +75,9 @@ public class PlayFabManager : MonoBehaviour
                      // Value is "<flag>_<url>": index 0 is the flag, index 1 the menu ad URL; a
                      // value without "_" makes index 1 throw inside this callback, stopping the
                      // keys read after it.
-                     resultaMydata = result.Data["showexternalad"].Split('_');
-                     BmData.needExternalAd = resultaMydata[0];
-                     BmData.MenuAdUrl = resultaMydata[1];
+                     valueParts = result.Data["showexternalad"].Split('_');
+                     BmData.needExternalAd = valueParts[0];
+                     BmData.MenuAdUrl = valueParts[1];
                      if (BmData.needExternalAd == "yes")
                      {
                          // Read only when the flag is "yes", and with no ContainsKey check, so
@@ -92,15 +92,15 @@ public class PlayFabManager : MonoBehaviour
                  {
                      // Two icons separated by '#', unlike the '_' used by the other split keys;
                      // fewer than two parts throws and skips every later key.
-                     resultaMydata = result.Data["morgamesIcons"].Split('#');
-                     LoadImageData.mee.CmyImage(resultaMydata[0], 0);
-                     LoadImageData.mee.CmyImage(resultaMydata[1], 1);
+                     valueParts = result.Data["morgamesIcons"].Split('#');
+                     LoadImageData.mee.CmyImage(valueParts[0], 0);
+                     LoadImageData.mee.CmyImage(valueParts[1], 1);
                  }
                  if (result.Data.ContainsKey("morgamesPackages"))
                  {
-                     resultaMydata = result.Data["morgamesPackages"].Split('_');
-                     BmData.mg1url = resultaMydata[0];
-                     BmData.mg2url = resultaMydata[1];
+                     valueParts = result.Data["morgamesPackages"].Split('_');
+                     BmData.mg1url = valueParts[0];
+                     BmData.mg2url = valueParts[1];
                  }
                  // float.Parse uses the invariant culture, so "1.5" reads the same on every device;
                  // it still throws on bad text.
