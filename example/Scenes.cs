@@ -62,7 +62,7 @@ public static class Scenes {
 		controller.Discountpop = Panel ("discountPopup", false);
 		controller.scoreText = Add<Text> ("score", ingame);
 		controller.missedSprite = new Image[5];
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < controller.missedSprite.Length; i++)
 			controller.missedSprite [i] = Add<Image> ("miss" + (i + 1), ingame);
 		controller.newHighScoreText = Add<Text> ("newHighScore", gameover);
 		controller.newHighScoreText.text = "New high score!";
